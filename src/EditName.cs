@@ -50,6 +50,8 @@ public class EditName : MonoBehaviour
 							// nothing.
 							nameEntered = nameEntered.Substring (0, nameEntered.Length - 1);
 							characterName.text = nameEntered;
+							PlayerStats.characterName = nameEntered;
+							PlayerStats.Save ();
 						}
 						return;
 					}

@@ -134,6 +134,7 @@ public class GameLogic : MonoBehaviour
 			Functions.PlaySound (loseSound, 0f, 1f);
 		}
 		
+		text.gameObject.SetActive (true);
 		text.Adjust ("The winner is " + winner);
 		
 		PlayerStats.Save ();
