@@ -193,6 +193,8 @@ public static class Program
 			Opponent opponentBoxer = opponent.gameObject.AddComponent<Opponent> ();
 			opponentBoxer.particles = particles;
 			opponentBoxer.hitSound = hit;
+			foreach (Customize fighter in new[] { player, opponent })
+				Make ("Boxer", fighter.transform).AddComponent<Animation> ();
 			
 			Intro intro = MakeText ("Intro").gameObject.AddComponent<Intro> ();
 			intro.outline = new TextMesh[0];
@@ -257,7 +259,7 @@ public static class Program
 	}
 	
 	/// <summary>
-	/// A fighter with four blank hair and four blank skin meshes, and its animated body.
+	/// A fighter with four blank hair and four blank skin meshes.
 	/// </summary>
 	private static Customize MakeFighter (string name, bool isPlayer)
 	{
@@ -273,7 +275,6 @@ public static class Program
 		}
 		looks.myHair = fighter.AddComponent<MeshFilter> ();
 		looks.mySkin = fighter.AddComponent<SkinnedMeshRenderer> ();
-		Make ("Boxer", fighter.transform).AddComponent<Animation> ();
 		return looks;
 	}
 }

@@ -70,7 +70,9 @@ public class GameTests
 		HashSet<string> counts = new HashSet<string> ();
 		for (int step = 0; step < 900 && GameObject.Find ("GameLogic/ButtonResult") == null; step++)
 		{
-			Run (punching ? "key a" : "wait 0.02", "wait 0.1");
+			if (punching)
+				Run ("key a");
+			Run ("wait 0.1");
 			counts.Add (Text ("Counter"));
 		}
 		return counts;

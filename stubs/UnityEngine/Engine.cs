@@ -37,7 +37,7 @@ namespace UnityEngine
 		
 		private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		private static readonly List<Routine> routines = new List<Routine> ();
-		private static readonly List<(Object obj, double time)> doomed = new List<(Object, double)> ();
+		private static readonly List<(Object obj, double at)> doomed = new List<(Object, double)> ();
 		private static int frame;
 		private static double time;
 		
@@ -60,8 +60,8 @@ namespace UnityEngine
 			Send ("LateUpdate");
 			frame++;
 			time += Time.deltaTime;
-			foreach ((Object obj, double time) gone in doomed.ToArray ())
-				if (gone.time <= time + 1e-6)
+			foreach ((Object obj, double at) gone in doomed.ToArray ())
+				if (gone.at <= time + 1e-6)
 				{
 					doomed.Remove (gone);
 					gone.obj.destroyed = true;
