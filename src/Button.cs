@@ -227,6 +227,7 @@ public class Button : MonoBehaviour
 	
 	private IEnumerator OpeniTunes ()
 	{
+		leftApp = false;
 		Application.OpenURL ("itms://itunes.apple.com/us/artist/example-developer/id000000000");
 		
 		yield return new WaitForSeconds (1f);
@@ -240,8 +241,9 @@ public class Button : MonoBehaviour
 	private IEnumerator OpenTwitter ()
 	{
 		// Try the app link first. If the app opens, the pause sets leftApp within the second
-		// waited. Otherwise the web page opens as a fallback, and leftApp is reset for the next
-		// use.
+		// waited. Otherwise the web page opens as a fallback. leftApp is cleared before each try,
+		// so a pause from an earlier use does not count.
+		leftApp = false;
 		Application.OpenURL ("twitter://user?screen_name=@ExampleDev");
 		
 		yield return new WaitForSeconds (1f);
@@ -254,6 +256,7 @@ public class Button : MonoBehaviour
 	
 	private IEnumerator OpenFacebook ()
 	{
+		leftApp = false;
 		Application.OpenURL ("fb://page/000000000000000");
 		
 		yield return new WaitForSeconds (1f);

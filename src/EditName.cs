@@ -31,6 +31,8 @@ public class EditName : MonoBehaviour
 				if (keyboard.done)
 				{
 					editingName = false;
+					PlayerStats.characterName = characterName.text;
+					PlayerStats.Save ();
 					Functions.PlaySound (sound, 0.1f, 1f);
 				}
 			}

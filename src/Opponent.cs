@@ -19,7 +19,6 @@ public class Opponent : MonoBehaviour {
 		anim = transform.Find("Boxer").GetComponent<Animation>();
 		anim["Idle"].speed = speed * 0.1f;
 		anim.Play("Idle");
-		energy = PlayerStats.energy;
 		health = energy;
 		maxHealth = health;
 	}

@@ -56,11 +56,15 @@ public class GameTests
 		Run ("click ButtonContract", "wait 1", "click Opponents/Opponent1", "click ButtonGym", "wait 1");
 	}
 	
+	// The opponent's rolled stats are set so that the outcome is fixed: two knockdowns to win,
+	// and no health back between hits.
 	private static void ToFight (int opponentSpeed, int opponentStrength)
 	{
 		ToGym ();
 		Opponent.speed = opponentSpeed;
 		Opponent.strength = opponentStrength;
+		Opponent.energy = 2;
+		Opponent.cardio = 0;
 		Run ("click ButtonPoster", "wait 1", "click ButtonFight", "wait 1");
 	}
 	
@@ -242,6 +246,7 @@ public class GameTests
 	public void FightPlaysTheIntroWalksInAndAWinPaysThePrize ()
 	{
 		ToFight (1, 1);
+		Assert.Equal (2, Opponent.energy);
 		Assert.Equal ("Welcome to tonight's big event!", Text ("Intro"));
 		Run ("wait 3");
 		Assert.Equal ("In the blue corner is ROCKY", Text ("Intro"));
