@@ -109,7 +109,7 @@ public class Button : MonoBehaviour
 				return;
 			}
 			PlayerStats.funds -= 100;
-			PlayerStats.cardio += Mathf.CeilToInt ((float) PlayerStats.energy * 0.5f);
+			PlayerStats.cardio += Mathf.CeilToInt (PlayerStats.energy * 0.5f);
 			PlayerStats.energy = Mathf.Clamp (PlayerStats.energy - 1, 1, 12);
 			PlayerStats.timeUntilFight = Mathf.Clamp (PlayerStats.timeUntilFight - 1, 0, 10);
 			PlayerStats.Save ();
@@ -137,7 +137,7 @@ public class Button : MonoBehaviour
 				return;
 			}
 			PlayerStats.funds -= 100;
-			PlayerStats.skill += Mathf.CeilToInt ((float) PlayerStats.energy * 0.5f);
+			PlayerStats.skill += Mathf.CeilToInt (PlayerStats.energy * 0.5f);
 			PlayerStats.energy = Mathf.Clamp (PlayerStats.energy - 1, 1, 12);
 			PlayerStats.timeUntilFight = Mathf.Clamp (PlayerStats.timeUntilFight - 1, 0, 10);
 			PlayerStats.Save ();
@@ -150,7 +150,7 @@ public class Button : MonoBehaviour
 				return;
 			}
 			PlayerStats.funds -= 100;
-			PlayerStats.speed += Mathf.CeilToInt ((float) PlayerStats.energy * 0.5f);
+			PlayerStats.speed += Mathf.CeilToInt (PlayerStats.energy * 0.5f);
 			PlayerStats.energy = Mathf.Clamp (PlayerStats.energy - 1, 1, 12);
 			PlayerStats.timeUntilFight = Mathf.Clamp (PlayerStats.timeUntilFight - 1, 0, 10);
 			PlayerStats.Save ();
@@ -163,7 +163,7 @@ public class Button : MonoBehaviour
 				return;
 			}
 			PlayerStats.funds -= 100;
-			PlayerStats.strength += Mathf.CeilToInt ((float) PlayerStats.energy * 0.5f);
+			PlayerStats.strength += Mathf.CeilToInt (PlayerStats.energy * 0.5f);
 			PlayerStats.energy = Mathf.Clamp (PlayerStats.energy - 1, 1, 12);
 			PlayerStats.timeUntilFight = Mathf.Clamp (PlayerStats.timeUntilFight - 1, 0, 10);
 			PlayerStats.Save ();

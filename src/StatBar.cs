@@ -7,6 +7,6 @@ public class StatBar : MonoBehaviour {
 	}
 	
 	void Update () {
-		transform.localScale = new Vector3((1 * ((float) value / maxValue)), 1, 1);
+		transform.localScale = new Vector3((float) value / maxValue, 1, 1);
 	}
 }
