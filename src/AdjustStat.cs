@@ -23,8 +23,8 @@ public class AdjustStat : MonoBehaviour
 		
 		// The pool bar is found by a fixed scene path, so every stat row works against the same
 		// StatBar.
-		available = (GameObject.Find ("00Available").transform.Find ("BarStat/StatBar")).GetComponent<StatBar>();
-		myBar = (transform.parent.Find ("BarStat/StatBar")).GetComponent<StatBar>();
+		available = GameObject.Find ("00Available").transform.Find ("BarStat/StatBar").GetComponent<StatBar>();
+		myBar = transform.parent.Find ("BarStat/StatBar").GetComponent<StatBar>();
 		myStat = transform.parent.name.Substring (2, transform.parent.name.Length - 2);
 	}
 	
