@@ -1,7 +1,7 @@
 /*
- * Plays the game through the example's scenes and commands, as a user would, and checks what each
- * job yields. The game keeps its state in statics, so the tests run one at a time, each in a new
- * working directory (no save yet) with those statics back at their start values.
+ * Plays the game through the example's scenes and commands, as a user would, and checks what
+ * each part yields. The game keeps its state in statics, so the tests run one at a time, each in
+ * a new working directory (no save yet) with those statics back at their start values.
  */
 using System;
 using System.Collections.Generic;
